@@ -205,8 +205,8 @@ public static class Host {
 		menu.wolf = Animal ("Wolf", 0, 0, stageMenu);
 		menu.bear = Animal ("Bear", 0, 0, stageMenu);
 		menu.lion = Animal ("Lion", 0, 0, stageMenu);
-		menu.grassTerrain = Make ("GrassTerrain", 0, 0, 4, stageMenu, true);
-		menu.snowTerrain = Make ("SnowTerrain", 0, 0, 4, stageMenu, true);
+		menu.grassTerrain = Make ("GrassTerrain", 0, 0, 0, stageMenu, true);
+		menu.snowTerrain = Make ("SnowTerrain", 0, 0, 0, stageMenu, true);
 		menu.snowTerrain.SetActive (false);
 		menu.txtStage = Make ("StageText", 0, 0, 0, stageMenu).AddComponent<GUIText> ();
 	}

@@ -330,7 +330,7 @@ public class GameManagerScript : MonoBehaviour {
 	
 	/// <summary>
 	/// Ends the flyover: after the delay the flyover camera is hidden and the player rig and input
-	/// return.
+	/// return, and the helicopter flies to this wave's spot, where it shows the gun again.
 	/// </summary>
 	IEnumerator HideStartingCamera(GameObject cam, float seconds)
 	{
@@ -338,6 +338,7 @@ public class GameManagerScript : MonoBehaviour {
 		cam.SetActive(false);
 
 		heliPlayer.SetActive(true);
+		heliPlayer.GetComponent<MyCameraRotation>().positionAcheived = false;
 		isViewMode = false;
 	}
 
@@ -365,6 +366,7 @@ public class GameManagerScript : MonoBehaviour {
 
 
 		startActionCam.gameObject.SetActive(true);
+		StartCoroutine(HideStartingCamera(startActionCam.gameObject, 3.0f));
 		gunHanddle.CurrentGun.SetActive(false);
 		maxkills = 1;
 	}
@@ -388,6 +390,7 @@ public class GameManagerScript : MonoBehaviour {
 		
 		
 		startActionCam.gameObject.SetActive(true);
+		StartCoroutine(HideStartingCamera(startActionCam.gameObject, 3.0f));
 		gunHanddle.CurrentGun.SetActive(false);
 		
 		
@@ -411,6 +414,7 @@ public class GameManagerScript : MonoBehaviour {
 		
 		
 		startActionCam.gameObject.SetActive(true);
+		StartCoroutine(HideStartingCamera(startActionCam.gameObject, 3.0f));
 		gunHanddle.CurrentGun.SetActive(false);
 		
 		
@@ -434,6 +438,7 @@ public class GameManagerScript : MonoBehaviour {
 		
 		
 		startActionCam.gameObject.SetActive(true);
+		StartCoroutine(HideStartingCamera(startActionCam.gameObject, 3.0f));
 		gunHanddle.CurrentGun.SetActive(false);
 		
 		
@@ -457,6 +462,7 @@ public class GameManagerScript : MonoBehaviour {
 		
 		
 		startActionCam.gameObject.SetActive(true);
+		StartCoroutine(HideStartingCamera(startActionCam.gameObject, 3.0f));
 		gunHanddle.CurrentGun.SetActive(false);
 		
 		maxkills = 1;
@@ -479,6 +485,7 @@ public class GameManagerScript : MonoBehaviour {
 		
 		
 		startActionCam.gameObject.SetActive(true);
+		StartCoroutine(HideStartingCamera(startActionCam.gameObject, 3.0f));
 		gunHanddle.CurrentGun.SetActive(false);
 		
 		
@@ -502,6 +509,7 @@ public class GameManagerScript : MonoBehaviour {
 		
 		
 		startActionCam.gameObject.SetActive(true);
+		StartCoroutine(HideStartingCamera(startActionCam.gameObject, 3.0f));
 		gunHanddle.CurrentGun.SetActive(false);
 		
 		
@@ -525,6 +533,7 @@ public class GameManagerScript : MonoBehaviour {
 		
 		
 		startActionCam.gameObject.SetActive(true);
+		StartCoroutine(HideStartingCamera(startActionCam.gameObject, 3.0f));
 		gunHanddle.CurrentGun.SetActive(false);
 		
 		
@@ -547,6 +556,7 @@ public class GameManagerScript : MonoBehaviour {
 		
 		
 		startActionCam.gameObject.SetActive(true);
+		StartCoroutine(HideStartingCamera(startActionCam.gameObject, 3.0f));
 		gunHanddle.CurrentGun.SetActive(false);
 		
 		maxkills = 1;
@@ -571,6 +581,7 @@ public class GameManagerScript : MonoBehaviour {
 		
 		
 		startActionCam.gameObject.SetActive(true);
+		StartCoroutine(HideStartingCamera(startActionCam.gameObject, 3.0f));
 		gunHanddle.CurrentGun.SetActive(false);
 		
 		
@@ -595,6 +606,7 @@ public class GameManagerScript : MonoBehaviour {
 		
 		
 		startActionCam.gameObject.SetActive(true);
+		StartCoroutine(HideStartingCamera(startActionCam.gameObject, 3.0f));
 		gunHanddle.CurrentGun.SetActive(false);
 		
 		
@@ -619,6 +631,7 @@ public class GameManagerScript : MonoBehaviour {
 		
 		
 		startActionCam.gameObject.SetActive(true);
+		StartCoroutine(HideStartingCamera(startActionCam.gameObject, 3.0f));
 		gunHanddle.CurrentGun.SetActive(false);
 		
 		

@@ -26,6 +26,8 @@ public class GoatScript : MonoBehaviour {
 	[HideInInspector]
 	public bool isHit = false;
 
+	bool isPaused;
+
 	void  Start () 
 	{
 		localSpeed = walkSpeed;
@@ -41,6 +43,9 @@ public class GoatScript : MonoBehaviour {
 	
 	void  Update () 
 	{
+		if(isPaused)
+			return;
+
 		if(!isHit && !isDead)
 		{
 			GoatMove();
@@ -55,6 +60,16 @@ public class GoatScript : MonoBehaviour {
 		{
 			GoatDead();
 		}
+	}
+
+	void OnPauseGame()
+	{
+		isPaused = true;
+	}
+
+	void OnResumeGame()
+	{
+		isPaused = false;
 	}
 
 	IEnumerator Wait(float seconds) 

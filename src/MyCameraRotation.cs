@@ -18,7 +18,7 @@ public class MyCameraRotation : MonoBehaviour {
 
 	public GunHanddle gunHanddle;
 
-	private void Start()
+	private void Awake()
 	{
 		positionMoveSpeed = 8;
 		positionAcheived = true;
