@@ -84,10 +84,16 @@ public class GameManagerScript : MonoBehaviour {
 
 	void  Start () 
 	{	
-		// Requires an object named "StageManager" carrying SceneManager to exist when this scene
-		// starts; otherwise this throws before any wave is set up.
-		sceneManeger = GameObject.Find("StageManager").GetComponent<SceneManager>();
-		currStage = sceneManeger.currStage;
+		// The main menu leaves its stage on the object named "StageManager"; the alternative menu
+		// has none and leaves its level under "Current Level".
+		GameObject stageManager = GameObject.Find("StageManager");
+		if(stageManager == null)
+			currStage = PlayerPrefs.GetInt("Current Level");
+		else
+		{
+			sceneManeger = stageManager.GetComponent<SceneManager>();
+			currStage = sceneManeger.currStage;
+		}
 
 		switch(currStage)
 		{

@@ -179,6 +179,11 @@ public class MainMenuScript : MonoBehaviour {
 			}
 		}
 		
+		// Help Button
+		if(GUI.Button(new Rect(scwidth * 0.9f, scheight * 0.6f, scwidth * 0.08f, scwidth * 0.08f), string.Empty, guiSkin.GetStyle("btnHelp"))) {
+			showHelp = true;
+		}
+		
 		// More games Button
 		if(GUI.Button(new Rect(scwidth * 0.9f, scheight * 0.8f, scwidth * 0.08f, scwidth * 0.08f), string.Empty, guiSkin.GetStyle("btnMoreGames"))) {
 			Application.OpenURL("https://play.google.com/store/apps/developer?id=Example+Studio");
