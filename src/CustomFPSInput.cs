@@ -11,16 +11,18 @@ public class CustomFPSInput : MonoBehaviour {
 	public float perspectiveZoomSpeed = 0.5f;
 	public float orthoZoomSpeed = 0.5f;
 	/// <summary>
-	/// Read once when the component is created; later screen size changes are not picked up.
+	/// Read once at Start; later screen size changes are not picked up.
 	/// </summary>
-	float scwidth=Screen.width;
-	float scheight=Screen.height;
+	float scwidth;
+	float scheight;
 	
 	TouchScreenVal touchAim;
 	TouchScreenVal touchShoot;
 	TouchScreenVal touchZoom;
 	// Use this for initialization
 	void Start () {
+		scwidth=Screen.width;
+		scheight=Screen.height;
 		Application.targetFrameRate = 60;
 		// Sizes use height so buttons stay square, e.g. on 1920x1080 shoot sits at x 1536, y 756,
 		// 324 square.

@@ -39,11 +39,11 @@ public class GameManagerScript : MonoBehaviour {
 	public Texture2D texGameOverBox;
 
 	/// <summary>
-	/// Read once when the object is created, so every GUI rect uses the resolution at load; a later
+	/// Read once at Awake, so every GUI rect uses the resolution at load; a later
 	/// resolution or orientation change is not picked up.
 	/// </summary>
-	float scwidth = Screen.width;
-	float scheight = Screen.height;
+	float scwidth;
+	float scheight;
 
 	[HideInInspector]
 	public int kills;
@@ -124,6 +124,8 @@ public class GameManagerScript : MonoBehaviour {
 
 	void  Awake () 
 	{	
+		scwidth = Screen.width;
+		scheight = Screen.height;
 	}
 
 	void OnDestroy ()

@@ -22,11 +22,13 @@ public class MainMenuScript2 : MonoBehaviour {
 	private bool showLevels, showHelp;
 	
 	/// <summary>
-	/// Read once when the component is created; a later resolution change is not picked up.
+	/// Read once at Start; a later resolution change is not picked up.
 	/// </summary>
-	float scwidth = Screen.width, scheight = Screen.height;
+	float scwidth, scheight;
 	
 	void Start () {
+		scwidth = Screen.width;
+		scheight = Screen.height;
 		animalIndex = 0;
         localSpeed = camSpeed;
 		StartCoroutine(MoveCameraToObject(camduration));
