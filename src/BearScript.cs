@@ -35,7 +35,7 @@ public class BearScript : MonoBehaviour {
 		paused=false;
 		currAnim=walkAnim;
 		localSpeed=walkSpeed;
-		StartCoroutine(WolfRoarAfterSeconds(roarAfterSeconds));
+		StartCoroutine(BearRoarAfterSeconds(roarAfterSeconds));
 		StartCoroutine(RunAfterSeconds(runAfterSeconds));
 	}
 
@@ -54,7 +54,7 @@ public class BearScript : MonoBehaviour {
 	void OnResumeGame(){
 		paused=false;
 	}
-	IEnumerator WolfRoarAfterSeconds(float seconds){
+	IEnumerator BearRoarAfterSeconds(float seconds){
 		yield return new WaitForSeconds(seconds);
 		audio.PlayOneShot(roarSound,0.7f);
 		transform.animation.wrapMode=WrapMode.Once;
