@@ -111,7 +111,7 @@ public class GoatScript : MonoBehaviour {
 			
 			// Moving through the rigidbody keeps physics collisions working instead of teleporting
 			// the transform.
-			rigidbody.MovePosition(new Vector3(rigidbody.position.x, rigidbody.position.y,rigidbody.position.z) + forward * Time.deltaTime);
+			rigidbody.MovePosition(rigidbody.position + forward * Time.deltaTime);
 			
 			model.animation.Play (walkAnim.name);
 
