@@ -369,8 +369,7 @@ public class GameManagerScript : MonoBehaviour {
 		
 		// FindChild returns null if the wave has no child of that name, leaving the flyover with a
 		// null target.
-		Transform[] allWay1 = {stage1Wave1.transform.FindChild("STANDARD_WOLF1")};
-		startActionCam.targets = allWay1;
+		startActionCam.targets = new Transform[] {stage1Wave1.transform.FindChild("STANDARD_WOLF1")};
 
 
 		startActionCam.gameObject.SetActive(true);
@@ -393,8 +392,7 @@ public class GameManagerScript : MonoBehaviour {
 		
 		stage1Wave2.SetActive(true);
 		
-		Transform[] allWay2 = {stage1Wave2.transform.FindChild("STANDARD_WOLF2")};
-		startActionCam.targets = allWay2;
+		startActionCam.targets = new Transform[] {stage1Wave2.transform.FindChild("STANDARD_WOLF2")};
 		
 		
 		startActionCam.gameObject.SetActive(true);
@@ -417,8 +415,7 @@ public class GameManagerScript : MonoBehaviour {
 		
 		stage1Wave3.SetActive(true);
 		
-		Transform[] allWay3 = {stage1Wave3.transform.FindChild("STANDARD_WOLF1")};
-		startActionCam.targets = allWay3;
+		startActionCam.targets = new Transform[] {stage1Wave3.transform.FindChild("STANDARD_WOLF1")};
 		
 		
 		startActionCam.gameObject.SetActive(true);
@@ -441,8 +438,7 @@ public class GameManagerScript : MonoBehaviour {
 		
 		stage1Wave4.SetActive(true);
 		
-		Transform[] allWay4 = {stage1Wave4.transform.FindChild("STANDARD_WOLF1")};
-		startActionCam.targets = allWay4;
+		startActionCam.targets = new Transform[] {stage1Wave4.transform.FindChild("STANDARD_WOLF1")};
 		
 		
 		startActionCam.gameObject.SetActive(true);
@@ -465,8 +461,7 @@ public class GameManagerScript : MonoBehaviour {
 		
 		stage2Wave1.SetActive(true);
 		
-		Transform[] allWay1 = {stage2Wave1.transform.FindChild("BEAR1")};
-		startActionCam.targets = allWay1;
+		startActionCam.targets = new Transform[] {stage2Wave1.transform.FindChild("BEAR1")};
 		
 		
 		startActionCam.gameObject.SetActive(true);
@@ -488,8 +483,7 @@ public class GameManagerScript : MonoBehaviour {
 		
 		stage2Wave2.SetActive(true);
 		
-		Transform[] allWay2 = {stage2Wave2.transform.FindChild("BEAR2")};
-		startActionCam.targets = allWay2;
+		startActionCam.targets = new Transform[] {stage2Wave2.transform.FindChild("BEAR2")};
 		
 		
 		startActionCam.gameObject.SetActive(true);
@@ -512,8 +506,7 @@ public class GameManagerScript : MonoBehaviour {
 		
 		stage2Wave3.SetActive(true);
 		
-		Transform[] allWay3 = {stage2Wave3.transform.FindChild("BEAR1")};
-		startActionCam.targets = allWay3;
+		startActionCam.targets = new Transform[] {stage2Wave3.transform.FindChild("BEAR1")};
 		
 		
 		startActionCam.gameObject.SetActive(true);
@@ -536,8 +529,7 @@ public class GameManagerScript : MonoBehaviour {
 		
 		stage2Wave4.SetActive(true);
 		
-		Transform[] allWay4 = {stage2Wave4.transform.FindChild("BEAR1")};
-		startActionCam.targets = allWay4;
+		startActionCam.targets = new Transform[] {stage2Wave4.transform.FindChild("BEAR1")};
 		
 		
 		startActionCam.gameObject.SetActive(true);
@@ -559,8 +551,7 @@ public class GameManagerScript : MonoBehaviour {
 		
 		stage3Wave1.SetActive(true);
 		
-		Transform[] allWay1 = {stage3Wave1.transform.FindChild("LION1")};
-		startActionCam.targets = allWay1;
+		startActionCam.targets = new Transform[] {stage3Wave1.transform.FindChild("LION1")};
 		
 		
 		startActionCam.gameObject.SetActive(true);
@@ -584,8 +575,7 @@ public class GameManagerScript : MonoBehaviour {
 		
 		stage3Wave2.SetActive(true);
 		
-		Transform[] allWay2 = {stage3Wave2.transform.FindChild("LION2")};
-		startActionCam.targets = allWay2;
+		startActionCam.targets = new Transform[] {stage3Wave2.transform.FindChild("LION2")};
 		
 		
 		startActionCam.gameObject.SetActive(true);
@@ -609,8 +599,7 @@ public class GameManagerScript : MonoBehaviour {
 		
 		stage3Wave3.SetActive(true);
 		
-		Transform[] allWay3 = {stage3Wave3.transform.FindChild("LION1")};
-		startActionCam.targets = allWay3;
+		startActionCam.targets = new Transform[] {stage3Wave3.transform.FindChild("LION1")};
 		
 		
 		startActionCam.gameObject.SetActive(true);
@@ -634,8 +623,7 @@ public class GameManagerScript : MonoBehaviour {
 		
 		stage3Wave4.SetActive(true);
 		
-		Transform[] allWay4 = {stage3Wave4.transform.FindChild("LION1")};
-		startActionCam.targets = allWay4;
+		startActionCam.targets = new Transform[] {stage3Wave4.transform.FindChild("LION1")};
 		
 		
 		startActionCam.gameObject.SetActive(true);
